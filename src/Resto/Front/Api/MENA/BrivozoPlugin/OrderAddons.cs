@@ -43,12 +43,12 @@ namespace Resto.Front.Api.MENA.BrivozoPlugin
             {
                 // Only items still in Added status are deleted; an opposite-type item in any other
                 // status stays on the order.
-                foreach (var orderItem in order.Items.Select(i => i).Where(i => IsItemBasedOnProduct(i, DineInProduct) && OrderItemRules.IsEditable(i)).ToList())
+                foreach (var orderItem in order.Items.Where(i => IsItemBasedOnProduct(i, DineInProduct) && OrderItemRules.IsEditable(i)).ToList())
                 {
                     ses.DeleteOrderItem(order, orderItem);
                 }
 
-                var takeAwayItems = order.Items.Select(i => i).Where(i => IsItemBasedOnProduct(i, TakeAwayProduct)).ToList();
+                var takeAwayItems = order.Items.Where(i => IsItemBasedOnProduct(i, TakeAwayProduct)).ToList();
 
                 if (takeAwayItems.Count == 0)
                 {
@@ -58,11 +58,11 @@ namespace Resto.Front.Api.MENA.BrivozoPlugin
             }
             else
             {
-                foreach (var orderItem in order.Items.Select(i => i).Where(i => IsItemBasedOnProduct(i, TakeAwayProduct) && OrderItemRules.IsEditable(i)).ToList())
+                foreach (var orderItem in order.Items.Where(i => IsItemBasedOnProduct(i, TakeAwayProduct) && OrderItemRules.IsEditable(i)).ToList())
                 {
                     ses.DeleteOrderItem(order, orderItem);
                 }
-                var dineInItems = order.Items.Select(i => i).Where(i => IsItemBasedOnProduct(i, DineInProduct)).ToList();
+                var dineInItems = order.Items.Where(i => IsItemBasedOnProduct(i, DineInProduct)).ToList();
 
                 if (dineInItems.Count == 0)
                 {
