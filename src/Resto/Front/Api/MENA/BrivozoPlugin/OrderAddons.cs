@@ -35,7 +35,7 @@ namespace Resto.Front.Api.MENA.BrivozoPlugin
         /// </summary>
         /// <param name="ses">Current transaction</param>
         /// <param name="order">Current order</param>
-        public void AddOrderAddons(Api.Editors.IEditSession ses, Api.Data.Orders.IOrder order)
+        public void AddOrderAddons(Api.Editors.IEditSession ses, IOrder order)
         {
             // The other order type's item is removed and this type's item added only when absent,
             // so repeated visits to the payment screen never add a second copy.

@@ -18,7 +18,7 @@ namespace Resto.Front.Api.MENA.BrivozoPlugin
         /// Only editable product items are touched: take-away orders get the group's mods, all
         /// other orders lose them.
         /// </summary>
-        public void UpdateTakeAwayMods(Api.Editors.IEditSession ses, Api.Data.Orders.IOrder order)
+        public void UpdateTakeAwayMods(IEditSession ses, IOrder order)
         {
             var isTakeAway = OrderTypeRules.IsTakeAway(order);
 
@@ -61,7 +61,7 @@ namespace Resto.Front.Api.MENA.BrivozoPlugin
             return alreadyAddedTakeAwayMods;
         }
 
-        private void AddTakeAwayMods(Api.Editors.IEditSession ses, Api.Data.Orders.IOrder order, Api.Data.Orders.IOrderProductItem productItem, List<IOrderModifierItem> alreadyAddedTakeAwayMods)
+        private void AddTakeAwayMods(IEditSession ses, IOrder order, IOrderProductItem productItem, List<IOrderModifierItem> alreadyAddedTakeAwayMods)
         {
             // If the dish offers no take-away group, its existing take-away mods are left
             // unchanged.
@@ -83,7 +83,7 @@ namespace Resto.Front.Api.MENA.BrivozoPlugin
             }
         }
 
-        private void RemoveTakeAwayMods(Api.Editors.IEditSession ses, Api.Data.Orders.IOrder order, Api.Data.Orders.IOrderProductItem productItem, List<IOrderModifierItem> alreadyAddedTakeAwayMods)
+        private void RemoveTakeAwayMods(IEditSession ses, IOrder order, IOrderProductItem productItem, List<IOrderModifierItem> alreadyAddedTakeAwayMods)
         {
             foreach (var takeAwayMod in alreadyAddedTakeAwayMods)
             {
